@@ -24,11 +24,11 @@ namespace NationalInstruments.Core
 
     public sealed class CompositionHost : ICompositionHost
     {
-        public CompositionHost(CompositionContainer container) => Container = container;
+        private readonly CompositionContainer _container;
 
-        public CompositionContainer Container { get; }
+        public CompositionHost(CompositionContainer container) => _container = container;
 
-        public T GetSharedExportedValue<T>() => Container.GetExportedValue<T>();
+        public T GetSharedExportedValue<T>() => _container.GetExportedValue<T>();
     }
 
     public static class OSInformation
