@@ -10,7 +10,7 @@ namespace NationalInstruments.Sync.SystemDesign.SystemModel
     /// Defines model of the NI PXI-6683H system catalog item.
     /// </summary>
     [ExportItemToCatalog(typeof(Pxi6683HModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-6683H", VendorId.NationalInstruments, 0x10d3, 0x75e6)]
+    [WithHardwareIdentifierMetadata("National Instruments", SyncCatalogConstants.NiPxi6683HDiscoveryName, VendorId.NationalInstruments, 0x10d3, SyncCatalogConstants.Pxi6683HId)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem))]
     public class Pxi6683HModuleCatalogItem : ICatalogItemExport<SyncModuleKind>
     {

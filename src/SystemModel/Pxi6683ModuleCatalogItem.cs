@@ -11,7 +11,7 @@ namespace NationalInstruments.Sync.SystemDesign.SystemModel
     /// Defines model of the NI PXI-6683 system catalog item.
     /// </summary>
     [ExportItemToCatalog(typeof(Pxi6683ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-6683", VendorId.NationalInstruments, 0x10d3, 0x75e5)]
+    [WithHardwareIdentifierMetadata("National Instruments", SyncCatalogConstants.NiPxi6683DiscoveryName, VendorId.NationalInstruments, 0x10d3, SyncCatalogConstants.Pxi6683Id)]
     [WithModuleMetadata(typeof(PxiPeripheralConnectorCatalogItem))]
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsPc | PlatformSupportType.LinuxRt64)]
     public class Pxi6683ModuleCatalogItem : ICatalogItemExport<SyncModuleKind>

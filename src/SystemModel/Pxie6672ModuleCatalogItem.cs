@@ -10,7 +10,7 @@ namespace NationalInstruments.Sync.SystemDesign.SystemModel
     /// Defines model of the NI PXIe-6672 system catalog item.
     /// </summary>
     [ExportItemToCatalog(typeof(Pxie6672ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-6672", VendorId.NationalInstruments, 0x10d3, 0x72fb)]
+    [WithHardwareIdentifierMetadata("National Instruments", SyncCatalogConstants.NiPxie6672DiscoveryName, VendorId.NationalInstruments, 0x10d3, SyncCatalogConstants.Pxie6672Id)]
     [WithModuleMetadata(typeof(PxieTimingConnectorCatalogItem))]
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsPc)]
     public class Pxie6672ModuleCatalogItem : ICatalogItemExport<SyncModuleKind>

@@ -10,7 +10,7 @@ namespace NationalInstruments.Sync.SystemDesign.SystemModel
     /// Defines model of the NI PXIe-6674 system catalog item.
     /// </summary>
     [ExportItemToCatalog(typeof(Pxie6674ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-6674", VendorId.NationalInstruments, 0x10d3, 0x7406)]
+    [WithHardwareIdentifierMetadata("National Instruments", SyncCatalogConstants.NiPxie6674DiscoveryName, VendorId.NationalInstruments, 0x10d3, SyncCatalogConstants.Pxie6674Id)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem))]
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsPc)]
     public class Pxie6674ModuleCatalogItem : ICatalogItemExport<SyncModuleKind>

@@ -10,7 +10,7 @@ namespace NationalInstruments.Sync.SystemDesign.SystemModel
     /// Defines model of the NI PXIe-6674T system catalog item.
     /// </summary>
     [ExportItemToCatalog(typeof(Pxie6674TModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-6674T", VendorId.NationalInstruments, 0x10d3, 0x7405)]
+    [WithHardwareIdentifierMetadata("National Instruments", SyncCatalogConstants.NiPxie6674TDiscoveryName, VendorId.NationalInstruments, 0x10d3, SyncCatalogConstants.Pxie6674TId)]
     [WithModuleMetadata(typeof(PxieTimingConnectorCatalogItem))]
     public class Pxie6674TModuleCatalogItem : ICatalogItemExport<SyncModuleKind>
     {
