@@ -1,4 +1,5 @@
 using NationalInstruments.Sync.SystemDesign.Resources;
+using NationalInstruments.Sync.SystemDesign.SystemModel;
 using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.Sync.SystemDesign.SystemManagement
@@ -13,19 +14,19 @@ namespace NationalInstruments.Sync.SystemDesign.SystemManagement
         /// per platform, 17.5.0 on Windows.
         /// </summary>
         public static readonly HardwareDriverPackageInfo WindowsDriverPackage =
-            HardwareDriverPackageInfo.CreateBuilder("ni-sync", LocalizedStrings.niSyncPackageDisplayName).AsRequired()
+            HardwareDriverPackageInfo.CreateBuilder(SyncCatalogConstants.SyncPackageName, LocalizedStrings.niSyncPackageDisplayName).AsRequired()
             .WithMinimumRequiredVersion("17.5.0").WithSupportedPlatforms(PlatformSupportType.WindowsPc).Build();
         /// <summary>
         /// Linux RT needs at least 21.3.0 of the same package.
         /// </summary>
         public static readonly HardwareDriverPackageInfo LinuxRealTimeDriverPackage =
-            HardwareDriverPackageInfo.CreateBuilder("ni-sync", LocalizedStrings.niSyncPackageDisplayName).AsRequired()
+            HardwareDriverPackageInfo.CreateBuilder(SyncCatalogConstants.SyncPackageName, LocalizedStrings.niSyncPackageDisplayName).AsRequired()
             .WithMinimumRequiredVersion("21.3.0").WithSupportedPlatforms(PlatformSupportType.LinuxRt64).Build();
         /// <summary>
         /// Linux host needs at least 22.8.0 of the same package.
         /// </summary>
         public static readonly HardwareDriverPackageInfo LinuxHostDriverPackage =
-            HardwareDriverPackageInfo.CreateBuilder("ni-sync", LocalizedStrings.niSyncPackageDisplayName).AsRequired()
+            HardwareDriverPackageInfo.CreateBuilder(SyncCatalogConstants.SyncPackageName, LocalizedStrings.niSyncPackageDisplayName).AsRequired()
             .WithMinimumRequiredVersion("22.8.0").WithSupportedPlatforms(PlatformSupportType.Linux64).Build();
     }
 }
