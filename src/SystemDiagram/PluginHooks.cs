@@ -94,7 +94,7 @@ namespace NationalInstruments.Sync.SystemDesign.SystemDiagram
     /// Build calls.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ProcessServiceBuilder("http://www.ni.com/niSync.LabVIEW.Extensions/SystemModel")]
+    [ProcessServiceBuilder(SyncSystemModelNamespaceSchema.ParsableNamespaceName)]
     public class SyncServiceBuilder : IProcessServiceBuilder
     {
 

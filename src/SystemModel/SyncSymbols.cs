@@ -13,7 +13,7 @@ namespace NationalInstruments.Sync.SystemDesign.SystemModel
         /// <summary>
         /// XML namespace for Sync symbols.
         /// </summary>
-        private static readonly XNamespace _xmlNamespace = "http://www.ni.com/niSync.LabVIEW.Extensions/SystemModel";
+        private static readonly XNamespace _xmlNamespace = SyncSystemModelNamespaceSchema.ParsableNamespaceName;
         /// <summary>
         /// The Main.viml Resource Name symbol.  The value of this symbols indicate
         /// how to connect to and retrieve ViaInfo from the module.
