@@ -10,11 +10,11 @@ namespace NationalInstruments.Sync.SystemDesign.SystemDiagram
     /// </summary>
     [ExportDisplayInfo(typeof(Pxie6672DisplayInfo), typeof(Pxie6672ModuleCatalogItem),
                       DisplayNameResourceKey = "NIPxie6672",
-                      SmallIconPath = "pack://application:,,,/NationalInstruments.Sync.SystemDesign.Plugin;component/Resources/NineGridImages/Palette_TimingAndSync16x16.xml",
-                      LargeIconPath = "pack://application:,,,/NationalInstruments.Sync.SystemDesign.Plugin;component/Resources/NineGridImages/Palette_TimingAndSync24x24.xml",
-                      IconViewIconPath = "pack://application:,,,/NationalInstruments.Sync.SystemDesign.Plugin;component/Resources/NineGridImages/Palette_TimingAndSync24x24.xml",
-                      PaletteIconPath = "pack://application:,,,/NationalInstruments.Sync.SystemDesign.Plugin;component/Resources/NineGridImages/Palette_TimingAndSync40x40.xml",
-                      PartsViewIconPath = "pack://application:,,,/NationalInstruments.Sync.SystemDesign.Plugin;component/Resources/NineGridImages/Palette_TimingAndSync24x24.xml",
+                      SmallIconPath = SyncDisplayInfoConstants.SyncSmallIcon,
+                      LargeIconPath = SyncDisplayInfoConstants.SyncBoardIcon,
+                      IconViewIconPath = SyncDisplayInfoConstants.SyncIconViewIcon,
+                      PaletteIconPath = SyncDisplayInfoConstants.SyncPaletteIcon,
+                      PartsViewIconPath = SyncDisplayInfoConstants.SyncPartsViewIcon,
                       Weight = .1)
     ]
     public class Pxie6672DisplayInfo : DisplayInfoExport<PxiSynchronizationPaletteCategory>
