@@ -122,8 +122,7 @@ namespace NationalInstruments.Sync.SystemDesign.SystemDiagram
             SimpleRequiredSoftwareService requiredSoftware = new SimpleRequiredSoftwareService(SyncPackageData.WindowsDriverPackage, SyncPackageData.LinuxRealTimeDriverPackage, SyncPackageData.LinuxHostDriverPackage);
             helper.RegisterService<RequiredSoftwareService>(SyncModuleKind.Name, requiredSoftware);
 
-            SyncDeviceCommandContentService cps = new SyncDeviceCommandContentService();
-            helper.RegisterService<CommandContentService, SyncModuleKind>(cps);
+            helper.RegisterService<CommandContentService, SyncModuleKind>(new SyncDeviceCommandContentService());
 
             // Add the SystemApi resource change services.
             // It's important to add a service to handle the affects of a resource change on the SystemApi artifacts. Without this
@@ -145,15 +144,15 @@ namespace NationalInstruments.Sync.SystemDesign.SystemDiagram
             // Takes the first "pxi" or "pxie" in the name, with an optional hyphen, and the word
             // characters after it. Text before the match and anything after the first non-word
             // character is dropped, so "NI PXIe-6674T" gives "PXIe-6674T".
-            var mc = Regex.Match(name, @"(pxie?)-?(\w+)", RegexOptions.IgnoreCase);
+            var match = Regex.Match(name, @"(pxie?)-?(\w+)", RegexOptions.IgnoreCase);
             // Names with no pxi prefix, such as a user alias, are shown unchanged rather than
             // reshaped.
-            if (!mc.Success)
+            if (!match.Success)
             {
                 return name;
             }
 
-            string form = mc.Groups[1].ToString();
+            string form = match.Groups[1].ToString();
             if (toProperCase)
             {
                 // The form may be lower case in old visa alias names.
@@ -163,7 +162,7 @@ namespace NationalInstruments.Sync.SystemDesign.SystemDiagram
                 form = Regex.Replace(form, @"pxi", "PXI", RegexOptions.IgnoreCase);
             }
 
-            string num = mc.Groups[2].ToString();
+            string num = match.Groups[2].ToString();
             // The hyphen is always inserted, so "pxie6674" and "PXIe-6674" both give "PXIe-6674".
             return form + '-' + num;
         }
