@@ -25,8 +25,8 @@ namespace NationalInstruments.Sync.SystemDesign.SystemModel
             builder.SetValue(process, Symbols.ModelName, modelName);
             // Both reset and self-test are declared as internal-module only; a model needing other
             // modes must set its own values after this call.
-            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)(ResetModes.InternalModule));
-            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestModes.InternalModule));
+            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)ResetModes.InternalModule);
+            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.InternalModule);
             helper.AddModuleConnector(process, connector);
             // The process is returned so callers can add model-specific symbols, as the PXI-6683
             // items do.
